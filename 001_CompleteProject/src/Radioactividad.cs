@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class Radioactividad : MonoBehaviour
+{
+	public AudioSource audio;
+	public int Salud;
+	public int MaximaRadiaccion;
+	public GameObject UI;
+
+	void Update ()
+	{
+		// Salud counts frames spent inside the zone, so the limit depends on frame rate.
+		if (Salud >= MaximaRadiaccion) {
+			Debug.Log ("Has Muerto");
+			UI.SetActive(false);
+		}
+	}
+
+	void OnTriggerStay(Collider other)
+	{
+		if (other.tag == "Player") {
+			audio.Play ();
+			UI.SetActive(true);
+			Sigue ();
+		}
+	}
+
+	/// <summary>
+	/// Leaving the zone resets the count to zero, so exposure does not add up across visits.
+	/// </summary>
+	void OnTriggerExit(Collider other)
+	{
+		if (other.tag == "Player") {
+			UI.SetActive (false);
+			NSigue ();
+		}
+	}
+
+	void Sigue (){
+		Salud++;
+	}
+	void NSigue (){
+		Salud = 0;
+	}
+}
