@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using StandIn;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine's state is shared: tests run one at a time, each from a cleared scene.
@@ -49,4 +50,30 @@ public abstract class Prueba : IDisposable
 	protected static (int, int) Slot(int i) => (Bd.objetos[i].iD, Bd.objetos[i].cantidadSlot);
 	protected static (int, int) SlotMochila(int i) => (Bd.objetosMochila[i].iD, Bd.objetosMochila[i].cantidadSlot);
 	protected static int Sonidos(string ruta) => En<AudioSource>(ruta).oneShots.Count;
+
+	/// <summary>A chest as the scene holds it: tag Cofre, InventarioCofre, and its slots under the menu given
+	/// (SlotCofreInfo with an icon that DragManager drags, and a count text); one save entry.</summary>
+	protected static InventarioCofre Cofre(int slots, Vector3 posicion, GameObject menu)
+	{
+		GameObject cofre = EscenaPrincipal.Objeto("Cofre", null, posicion);
+		cofre.tag = "Cofre";
+		InventarioCofre inv = cofre.AddComponent<InventarioCofre>();
+		inv.SlotsContainer = EscenaPrincipal.Objeto("SlotsCofre", (menu ?? cofre).transform);
+		for (int i = 0; i < slots; i++)
+		{
+			inv.objetosCofre.Add(new InventarioCofre.ObjetosEnCofre());
+			SlotCofreInfo info = EscenaPrincipal.Objeto("Slot" + i, inv.SlotsContainer.transform).AddComponent<SlotCofreInfo>();
+			info.InvCofre = inv;
+			info.SlotID = i;
+			info.tipoInv = 2;
+			info.Icono = EscenaPrincipal.Objeto("Icono", info.transform);
+			info.Icono.AddComponent<Image>();
+			info.Icono.AddComponent<DragManager>().InvCofre = inv;
+			info.Stack = EscenaPrincipal.Texto("Stack", info.transform);
+		}
+		inv.ObjetosCofreGuardar.Add(new GuardarDatos.DatosCofre { Slots = Enumerable.Range(0, slots).Select(_ => new GuardarDatos.DatosCofreSlot()).ToArray() });
+		return inv;
+	}
+
+	protected static (int, int) SlotCofre(InventarioCofre c, int i) => (c.objetosCofre[i].iD, c.objetosCofre[i].cantidadSlot);
 }
