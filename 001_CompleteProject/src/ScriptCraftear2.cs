@@ -426,26 +426,26 @@ public class ScriptCraftear2 : MonoBehaviour {
 								haySlotsVacios = false;
 								return;
 							}
+					}
+				}
+			}
 
-							if (haySlotsVaciosMochila) {
-								if (encontradoMochila) {
-									for (int x = 0; x < jugadorBD.objetosMochila.Count; x++) {
-											if (jugadorBD.objetosMochila [x].iD == IdObj && jugadorBD.objetosMochila [x].cantidadSlot < objetos.objeto [IdObj].maxStack) {
-												jugadorBD.objetosMochila [x].cantidadSlot += 1;
-												haySlotsVaciosMochila = false;
-												return;
-											}
-									}
-								} else {
-									for (int x = 0; x < jugadorBD.objetosMochila.Count; x++) {
-											if (jugadorBD.objetosMochila [x].iD == 0) {
-												jugadorBD.objetosMochila [x].iD = IdObj;
-												jugadorBD.objetosMochila [x].cantidadSlot = 1;
-												haySlotsVaciosMochila = false;
-												return;
-											}
-									}
-								}
+			if (haySlotsVaciosMochila) {
+				if (encontradoMochila) {
+					for (int x = 0; x < jugadorBD.objetosMochila.Count; x++) {
+							if (jugadorBD.objetosMochila [x].iD == IdObj && jugadorBD.objetosMochila [x].cantidadSlot < objetos.objeto [IdObj].maxStack) {
+								jugadorBD.objetosMochila [x].cantidadSlot += 1;
+								haySlotsVaciosMochila = false;
+								return;
+							}
+					}
+				} else {
+					for (int x = 0; x < jugadorBD.objetosMochila.Count; x++) {
+							if (jugadorBD.objetosMochila [x].iD == 0) {
+								jugadorBD.objetosMochila [x].iD = IdObj;
+								jugadorBD.objetosMochila [x].cantidadSlot = 1;
+								haySlotsVaciosMochila = false;
+								return;
 							}
 					}
 				}
