@@ -17,7 +17,10 @@ public abstract class Prueba : IDisposable
 	readonly List<string> errores = new List<string>();
 	protected readonly string carpeta = Path.Combine(Path.GetTempPath(), "pruebas-juego-" + Guid.NewGuid().ToString("N"));
 
-	protected Prueba()
+	protected Prueba() => Reiniciar();
+
+	/// <summary>A new launch of the game: an empty scene, the same save folder.</summary>
+	protected void Reiniciar()
 	{
 		Host.Reset();
 		Host.DataPath = carpeta;
