@@ -49,7 +49,7 @@ public class Arco : MonoBehaviour
 	/// <summary>
 	/// Each shot takes one point from Salud or AnimalEstado; Salud is checked first.
 	/// </summary>
-	void Disparo ()
+	public void Disparo ()
 	{
 		if (counter > delayTime && Municion > 0) {
 			Instantiate (bullet, transform.position, transform.rotation);

@@ -61,7 +61,7 @@ public class Shoot : MonoBehaviour
 	/// <summary>
 	/// Uses the hit last stored by FixedUpdate, so the target can be up to one physics step old.
 	/// </summary>
-	void Disparo ()
+	public void Disparo ()
 	{
 		if (counter > delayTime && Municion > 0) {
 			Instantiate (bullet, transform.position, transform.rotation);

@@ -25,7 +25,7 @@ public class AnimalAI : MonoBehaviour {
 	Vector3 moveDirection = Vector3.zero;
 	
 	
-	public virtual void  start (){
+	public virtual void  Start (){
 			tiempo = Random.Range(0,1000);
 			tiempo2 = Random.Range(0,1000);
 			tiempo3 = Random.Range(0,1000);
