@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public sealed class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
+		const float fieldOfView = 60;
 
 		public static Camera main => (GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled));
 
@@ -22,7 +22,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+	public enum RenderMode { ScreenSpaceOverlay }
 
 	public sealed class Canvas : Behaviour
 	{
@@ -66,11 +66,10 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		Material propio;
 		public Material material { get => propio ?? (propio = new Material()); set => propio = value; }
 	}
 
-	public enum TextAnchor { UpperLeft, MiddleCenter, LowerRight }
-	public enum HorizontalWrapMode { Wrap, Overflow }
+	public enum TextAnchor { LowerRight }
+	public enum HorizontalWrapMode { Overflow }
 }

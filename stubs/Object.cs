@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => Vivo(o);
 		public override bool Equals(object o) => ReferenceEquals(this, o) || (o == null && !Vivo(this));
 		public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-		public override string ToString() => name;
 
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object obj) => Motor.Destruir(obj, 0);
@@ -66,7 +65,7 @@ namespace UnityEngine
 		}
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-		public Component AddComponent(Type tipo) => Motor.Agregar(this, tipo);
+		internal Component AddComponent(Type tipo) => Motor.Agregar(this, tipo);
 
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public Component GetComponent(Type tipo) => componentes.FirstOrDefault(c => !c.destruido && tipo.IsInstanceOfType(c));

@@ -8,10 +8,10 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
+	public enum ProductType { Consumable }
 	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, Unknown }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum PurchaseFailureReason { PaymentDeclined }
+	public enum InitializationFailureReason { PurchasingUnavailable }
 
 	public static class GooglePlay { public const string Name = "GooglePlay"; }
 
@@ -55,7 +55,7 @@ namespace UnityEngine.Purchasing
 	public class ConfigurationBuilder
 	{
 		internal readonly ProductCollection productos = new ProductCollection();
-		public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) => new ConfigurationBuilder();
+		public static ConfigurationBuilder Instance(IPurchasingModule first) => new ConfigurationBuilder();
 		/// <summary>The stand-in plays the Google Play store: a product's store id is the one given for it.</summary>
 		public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
 		{

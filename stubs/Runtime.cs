@@ -11,16 +11,15 @@ namespace UnityEngine
 		internal static double tiempo;
 		internal static float deltaTimeFrame;
 		internal static bool enFixed;
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 		/// <summary>Game time of this frame; inside FixedUpdate the fixed step.</summary>
 		public static float deltaTime => enFixed ? fixedDeltaTime : deltaTimeFrame;
 		public static float smoothDeltaTime => deltaTime;
 		public static float fixedDeltaTime => 0.02f;
 		public static float timeScale { get; set; } = 1;
-		public static float time => (float)tiempo;
 	}
 
-	public enum KeyCode { None, Tab, Return, Escape, Space, Alpha1, E, Q, R, F2, F3, LeftShift }
+	public enum KeyCode { None, Tab, Alpha1, E, Q, F2, F3, LeftShift }
 
 	public static class Input
 	{
@@ -42,18 +41,16 @@ namespace UnityEngine
 		/// <summary>Each frame the host holds a key is the frame it goes down.</summary>
 		public static bool GetKeyDown(string name) => teclas.Contains(name);
 		public static bool GetKeyDown(KeyCode key) => key != KeyCode.None && GetKeyDown(Nombre(key));
-		public static bool GetKey(string name) => teclas.Contains(name);
-		public static bool GetKey(KeyCode key) => key != KeyCode.None && GetKey(Nombre(key));
+		public static bool GetKey(KeyCode key) => GetKeyDown(key);
 		public static float GetAxisRaw(string axisName) => axisName == "Mouse ScrollWheel" ? rueda : 0;
 	}
 
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum LogType { Log, Exception }
 
 	public static class Debug
 	{
 		public static void Log(object message) => Registrar(message == null ? "Null" : message.ToString(), "", LogType.Log);
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 
 		internal static void Registrar(string mensaje, string pila, LogType tipo)
@@ -88,7 +85,7 @@ namespace UnityEngine
 		public static int GetQualityLevel() => nivel;
 	}
 
-	public enum CursorLockMode { None, Locked, Confined }
+	public enum CursorLockMode { None, Locked }
 
 	public static class Cursor
 	{
@@ -113,7 +110,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public struct Scene
 	{

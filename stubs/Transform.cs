@@ -56,7 +56,7 @@ namespace UnityEngine
 
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
+		internal Vector3 up => rotation * Vector3.up;
 
 		public int childCount => hijos.Count;
 		public Transform GetChild(int index) => hijos[index];

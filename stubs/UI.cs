@@ -54,8 +54,8 @@ namespace UnityEngine.UI
 
 	public class Selectable : MonoBehaviour
 	{
-		public enum Transition { None, ColorTint }
-		public Transition transition = Transition.ColorTint;
+		public enum Transition { None }
+		public Transition transition;
 	}
 
 	public class Button : Selectable
@@ -66,7 +66,7 @@ namespace UnityEngine.UI
 
 	public class CanvasScaler : MonoBehaviour
 	{
-		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize }
+		public enum ScaleMode { ScaleWithScreenSize }
 		public ScaleMode uiScaleMode;
 		public Vector2 referenceResolution;
 		public float matchWidthOrHeight;

@@ -117,15 +117,14 @@ public class InventarioTests : Prueba
 		Assert.Equal(InventarioManager.State.Mochila, Inv.estado);
 		Assert.True(mochila.activeSelf);
 		Assert.True(En<UnityStandardAssets.ImageEffects.DepthOfFieldDeprecated>(Camara).enabled);
-		float t = Time.time;
-		Host.Frames(5);
-		Assert.Equal(t, Time.time);
+		Host.Frame();
+		Assert.Equal(0f, Time.deltaTime);
 		Inv.mochila();
 		Host.Frames(2);
 		Assert.Equal(InventarioManager.State.Normal, Inv.estado);
 		Assert.False(mochila.activeSelf);
 		Assert.False(En<UnityStandardAssets.ImageEffects.DepthOfFieldDeprecated>(Camara).enabled);
-		Assert.True(Time.time > t);
+		Assert.True(Time.deltaTime > 0);
 	}
 
 	[Fact]
