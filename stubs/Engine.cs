@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> comportamientos = new List<MonoBehaviour>();
 		static readonly List<Coroutine> corrutinas = new List<Coroutine>();
 		static readonly List<(Object obj, double cuando)> porDestruir = new List<(Object, double)>();
-		static long contador;
 		internal static bool enFrame;
 		static double acumulado;
 
@@ -29,11 +28,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Activos() => escena.Where(g => !g.destruido && g.activeInHierarchy).ToList();
 
-		internal static void Registrar(GameObject g)
-		{
-			g.orden = ++contador;
-			escena.Add(g);
-		}
+		internal static void Registrar(GameObject g) => escena.Add(g);
 
 		// ---- components -------------------------------------------------------------------
 
@@ -54,11 +49,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(tipo, true);
 			c.gameObject = g;
 			g.componentes.Add(c);
-			if (c is MonoBehaviour mb)
-			{
-				mb.orden = ++contador;
-				if (!g.esAsset) comportamientos.Add(mb);
-			}
+			if (c is MonoBehaviour mb && !g.esAsset) comportamientos.Add(mb);
 			return c;
 		}
 
@@ -125,16 +116,14 @@ namespace UnityEngine
 			return metodos[(tipo, nombre)] = m;
 		}
 
-		internal static bool Llamar(MonoBehaviour mb, string nombre, object argumento = null)
+		internal static void Llamar(MonoBehaviour mb, string nombre, object argumento = null)
 		{
 			MethodInfo m = Metodo(mb.GetType(), nombre);
-			if (m == null) return false;
-			Proteger(() =>
+			if (m != null) Proteger(() =>
 			{
 				object r = m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { argumento } : null);
 				if (r is IEnumerator rutina) IniciarCorrutina(mb, rutina);
 			});
-			return true;
 		}
 
 		/// <summary>An exception thrown by a script is logged and the frame goes on, as in Unity.</summary>

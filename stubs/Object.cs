@@ -38,7 +38,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> componentes = new List<Component>();
 		internal bool activo = true, esAsset;
-		internal long orden;
 
 		public Transform transform { get; internal set; }
 		public string tag { get; set; } = "Untagged";
@@ -107,7 +106,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool despierto, iniciado;
-		internal long orden;
 
 		public Coroutine StartCoroutine(IEnumerator rutina) => Motor.IniciarCorrutina(this, rutina);
 		public static void print(object message) => Debug.Log(message);
