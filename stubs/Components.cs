@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		const float fieldOfView = 60;
 
-		public static Camera main => (GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled));
+		public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
 		/// <summary>The ray through a point of the view: (0.5, 0.5) is straight ahead.</summary>
 		public Ray ViewportPointToRay(Vector3 position)

@@ -65,9 +65,8 @@ namespace UnityEngine
 				}
 				if (eje < 0 || entra > sale || entra > mejor) continue;
 				mejor = entra;
-				Vector3 normal = Vector3.zero;
 				float signo = -Math.Sign(Eje(ray.direction, eje));
-				normal = eje == 0 ? new Vector3(signo, 0, 0) : eje == 1 ? new Vector3(0, signo, 0) : new Vector3(0, 0, signo);
+				Vector3 normal = eje == 0 ? new Vector3(signo, 0, 0) : eje == 1 ? new Vector3(0, signo, 0) : new Vector3(0, 0, signo);
 				hitInfo = new RaycastHit { point = ray.origin + ray.direction * entra, normal = normal, distance = entra, collider = c };
 			}
 			return hitInfo.collider != null;
