@@ -14,7 +14,6 @@ namespace StandIn
 		public static float FrameTime = 0.02f;
 
 		public static string DataPath { get => Application.dataPath; set => Application.dataPath = value; }
-		public static Vector3 MousePosition { get => Input.mousePosition; set => Input.mousePosition = value; }
 		public static bool QuitRequested => Application.saliendo;
 
 		/// <summary>An empty scene, time at 0 and the engine's settings as at launch.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for Unity's physics: colliders as axis-aligned boxes from the transform's position and
-// scale, raycasts against them, and trigger messages at each physics step. No bodies are simulated.
+// scale, raycasts against them, a character controller that solid colliders stop, and trigger messages
+// at each physics step. No bodies are simulated.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,13 +16,31 @@ namespace UnityEngine
 		internal Vector3 Max => transform.position + Medio;
 		Vector3 Medio { get { Vector3 e = transform.EscalaMundo; return new Vector3(Math.Abs(e.x), Math.Abs(e.y), Math.Abs(e.z)) / 2; } }
 		internal bool Activo => !destruido && enabled && gameObject.activeInHierarchy;
+		/// <summary>What Unity sends trigger messages for: a controller, or a collider under a Rigidbody.</summary>
+		internal bool ConCuerpo { get { for (Transform t = transform; t != null; t = t.padre) if (t.GetComponent<Rigidbody>() != null) return true; return this is CharacterController; } }
 	}
 
 	public class BoxCollider : Collider { }
 
 	public class CharacterController : Collider
 	{
-		public void Move(Vector3 motion) => transform.position += motion;
+		static readonly Vector3[] ejes = { Vector3.right, Vector3.up, Vector3.forward };
+
+		/// <summary>One axis at a time, swept: the move stops at the first solid collider of another object in the way.</summary>
+		public void Move(Vector3 motion)
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				float d = Physics.Eje(motion, i);
+				foreach (Collider c in Physics.Colliders().Where(c => !c.isTrigger && c.gameObject != (object)gameObject && Physics.Cruzan(this, c, i)))
+				{
+					float hueco = d > 0 ? Physics.Eje(c.Min, i) - Physics.Eje(Max, i) : Physics.Eje(c.Max, i) - Physics.Eje(Min, i);
+					if (d > 0 && hueco > -1e-4f) d = Math.Min(d, hueco);
+					if (d < 0 && hueco < 1e-4f) d = Math.Max(d, hueco);
+				}
+				transform.position += ejes[i] * d;
+			}
+		}
 	}
 
 	public class Rigidbody : Component
@@ -72,13 +91,14 @@ namespace UnityEngine
 			return hitInfo.collider != null;
 		}
 
-		static float Eje(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
+		internal static float Eje(Vector3 v, int i) => i == 0 ? v.x : i == 1 ? v.y : v.z;
 
-		static List<Collider> Colliders() => Motor.Activos().SelectMany(g => g.componentes.OfType<Collider>()).Where(c => c.Activo).ToList();
+		internal static List<Collider> Colliders() => Motor.Activos().SelectMany(g => g.componentes.OfType<Collider>()).Where(c => c.Activo).ToList();
 
 		internal static readonly HashSet<(Collider, Collider)> pares = new HashSet<(Collider, Collider)>();
 
-		/// <summary>Enter on the first step two boxes overlap, one of them a trigger, Stay on each step, Exit when they part.</summary>
+		/// <summary>Enter on the first step two boxes overlap, one of them a trigger and one with a body, Stay on each
+		/// step, Exit when they part.</summary>
 		internal static void PasoDeTriggers()
 		{
 			List<Collider> lista = Colliders();
@@ -87,7 +107,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < lista.Count; j++)
 				{
 					Collider a = lista[i], b = lista[j];
-					if ((a.isTrigger || b.isTrigger) && a.gameObject != (object)b.gameObject && Solapan(a, b)) ahora.Add((a, b));
+					if ((a.isTrigger || b.isTrigger) && (a.ConCuerpo || b.ConCuerpo) && a.gameObject != (object)b.gameObject && Solapan(a, b)) ahora.Add((a, b));
 				}
 			foreach (var p in ahora)
 			{
@@ -105,6 +125,10 @@ namespace UnityEngine
 			Vector3 a0 = a.Min, a1 = a.Max, b0 = b.Min, b1 = b.Max;
 			return a0.x <= b1.x && b0.x <= a1.x && a0.y <= b1.y && b0.y <= a1.y && a0.z <= b1.z && b0.z <= a1.z;
 		}
+
+		/// <summary>Whether the two boxes overlap on the axes other than i (touching faces do not).</summary>
+		internal static bool Cruzan(Collider a, Collider b, int i) => Enumerable.Range(0, 3).All(j => j == i ||
+			Eje(a.Min, j) < Eje(b.Max, j) && Eje(b.Min, j) < Eje(a.Max, j));
 
 		static void Avisar((Collider a, Collider b) p, string mensaje)
 		{

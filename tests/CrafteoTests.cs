@@ -182,5 +182,14 @@ public class CrafteoTests : Prueba
 		Host.Seconds(1.1f);
 		// The hotbar is full: the result goes to the backpack.
 		Assert.Equal(((1, 1), (17, 1), (18, 2)), (Slot(0), SlotMochila(0), SlotMochila(3)));
+
+		// Also for a tool, when the full hotbar already holds one.
+		sc.Crafteable.Add(new ScriptCraftear2.ItemCrafteable { Nombre = "Lanza", iD = 9, TiempoEnCrear = 1,
+			Material = { new ScriptCraftear2.Materiales { MatID = 18, MatCantidad = 1 } } });
+		Poner(1, 9, 1);
+		sc.DarItemID(1);
+		sc.BuscarMateriales();
+		Host.Seconds(1.1f);
+		Assert.Equal(((9, 1), (9, 1), (18, 1)), (Slot(1), SlotMochila(1), SlotMochila(3)));
 	}
 }

@@ -120,15 +120,6 @@ public class GuardarTests : Prueba
 	[Fact]
 	public void J23_GuardarYCargarObjetos()
 	{
-		customSaveLoad.guardar("entero", 42);
-		customSaveLoad.guardar("real", 1.5f);
-		customSaveLoad.guardar("doble", 2.25);
-		customSaveLoad.guardar("si", true);
-		customSaveLoad.guardar("texto", "hola");
-		customSaveLoad.guardar_archivo("Claves");
-		customSaveLoad.cargar_archivo("Claves");
-		Assert.Equal(new object[] { 42, 1.5f, 2.25, true, "hola" }, new[] { "entero", "real", "doble", "si", "texto" }.Select(customSaveLoad.cargar));
-
 		Host.Resource("Caja", Host.Prefab(Guardable("Caja", "Respawn")));
 		Host.Resource("Heroe", Host.Prefab(Guardable("Heroe", "Player")));
 		GameObject caja = Guardable("Caja(Clone)", "Respawn");
@@ -158,5 +149,15 @@ public class GuardarTests : Prueba
 		new GameObject("Guardado").AddComponent<launcherSaveLoad>();
 		Host.Frame();
 		Assert.Equal(new Vector3(4, 0, 5), GameObject.FindWithTag("Respawn").transform.position);
+
+		// Values saved by key after that load.
+		customSaveLoad.guardar("entero", 42);
+		customSaveLoad.guardar("real", 1.5f);
+		customSaveLoad.guardar("doble", 2.25);
+		customSaveLoad.guardar("si", true);
+		customSaveLoad.guardar("texto", "hola");
+		customSaveLoad.guardar_archivo("Claves");
+		customSaveLoad.cargar_archivo("Claves");
+		Assert.Equal(new object[] { 42, 1.5f, 2.25, true, "hola" }, new[] { "entero", "real", "doble", "si", "texto" }.Select(customSaveLoad.cargar));
 	}
 }

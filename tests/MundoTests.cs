@@ -26,6 +26,15 @@ public class MundoTests : Prueba
 		return cam;
 	}
 
+	/// <summary>The player as the example's FPSController has it: tagged Player, with its CharacterController.</summary>
+	static GameObject Jugador(Vector3 posicion)
+	{
+		GameObject g = EscenaPrincipal.Objeto("Jugador", null, posicion);
+		g.tag = "Player";
+		g.AddComponent<CharacterController>();
+		return g;
+	}
+
 	static Image Barra(string nombre) => new GameObject(nombre).AddComponent<Image>();
 
 	[Fact]
@@ -61,8 +70,8 @@ public class MundoTests : Prueba
 		GameObject zona = Caja("Zona", Vector3.zero, 4, trigger: true);
 		Radioactividad r = zona.AddComponent<Radioactividad>();
 		(r.audio, r.MaximaRadiaccion, r.UI) = (zona.AddComponent<AudioSource>(), 5, new GameObject("Aviso"));
-		GameObject jugador = Caja("Jugador", new Vector3(10, 0, 0), tag: "Player");
-		Caja("Piedra", Vector3.zero);
+		GameObject jugador = Jugador(new Vector3(10, 0, 0));
+		Caja("Piedra", Vector3.zero).AddComponent<Rigidbody>();
 		Host.Frames(3);
 		Assert.Equal((0, 0), (r.Salud, r.audio.plays)); // another collider inside counts nothing
 		jugador.transform.position = Vector3.zero;
@@ -205,18 +214,20 @@ public class MundoTests : Prueba
 		Transform carcasa = GameObject.Find("VacaMuerta(Clone)").transform;
 		Assert.Equal((new Vector3(3, 0, 2), 30f), (carcasa.position, (float)System.Math.Round(carcasa.rotation.eulerAngles.y, 3)));
 
-		GameObject bicho = new GameObject("Bicho");
+		Caja("Suelo", new Vector3(0, -0.5f, 0)).transform.localScale = new Vector3(100, 1, 100);
+		GameObject bicho = EscenaPrincipal.Objeto("Bicho", null, new Vector3(0, 0.5f, 0));
 		bicho.AddComponent<CharacterController>();
 		AnimalAI ai = bicho.AddComponent<AnimalAI>();
 		ai.anim = bicho.AddComponent<Animator>();
 		Host.Frame();
 		Poner(ai, "tiempo", 800);
 		Poner(ai, "tiempo2", 500);
-		bicho.transform.position = Vector3.zero;
+		bicho.transform.position = new Vector3(0, 0.5f, 0);
 		bicho.transform.rotation = Quaternion.identity;
 		Host.Frames(10);
 		Assert.True(ai.Walk && ai.anim.GetBool("Walk"));
 		Assert.True(bicho.transform.position.z > 0.3f);
+		Assert.Equal(0.5f, bicho.transform.position.y); // it stands on the ground
 		Assert.Equal(0f, bicho.transform.rotation.eulerAngles.y);
 		GameObject pared = Caja("Pared", new Vector3(0, 0, 4));
 		pared.transform.localScale = new Vector3(10, 100, 1);
@@ -228,6 +239,18 @@ public class MundoTests : Prueba
 		Poner(ai, "tiempo", 100);
 		Host.Frame();
 		Assert.False(ai.Walk || ai.anim.GetBool("Walk"));
+
+		// In an 8 x 8 pen with 3 m walls it keeps to the ground and the pen for 2 minutes.
+		Object.Destroy(pared);
+		foreach (Vector3 centro in new[] { new Vector3(24.5f, 1.5f, 20), new Vector3(15.5f, 1.5f, 20) })
+			Caja("Valla", centro).transform.localScale = new Vector3(1, 3, 10);
+		foreach (Vector3 centro in new[] { new Vector3(20, 1.5f, 24.5f), new Vector3(20, 1.5f, 15.5f) })
+			Caja("Valla", centro).transform.localScale = new Vector3(10, 3, 1);
+		bicho.transform.position = new Vector3(17, 0.5f, 17);
+		Poner(ai, "tiempo", 800);
+		Host.Seconds(120);
+		Vector3 p = bicho.transform.position;
+		Assert.True(p != new Vector3(17, 0.5f, 17) && p.y == 0.5f && p.x > 16 && p.x < 24 && p.z > 16 && p.z < 24, p.ToString()); // it walked, and stayed in
 
 		generar_animales generador = new GameObject("Generador").AddComponent<generar_animales>();
 		(generador.animal, generador.max_animals, generador.timer_spawnear) = (Host.Prefab(new GameObject("Conejo")).transform, 2, 1);
@@ -300,7 +323,7 @@ public class MundoTests : Prueba
 	[Fact]
 	public void J33_PuertasVallaYLuz()
 	{
-		GameObject jugador = Caja("Jugador", Vector3.zero, tag: "Player");
+		GameObject jugador = Jugador(Vector3.zero);
 		AbrirCerarPuerta puerta = Caja("Puerta", Vector3.zero, 3, trigger: true).AddComponent<AbrirCerarPuerta>();
 		AbrirPuertasValla valla = Caja("Valla", Vector3.zero, 3, trigger: true).AddComponent<AbrirPuertasValla>();
 		(valla.PuertaIz, valla.PuertaDe) = (new GameObject("Iz").transform, new GameObject("De").transform);
@@ -331,7 +354,7 @@ public class MundoTests : Prueba
 	[Fact]
 	public void J34_MenuDeLaTienda()
 	{
-		GameObject jugador = Caja("Jugador", new Vector3(10, 0, 0), tag: "Player");
+		GameObject jugador = Jugador(new Vector3(10, 0, 0));
 		ComprarANpc npc = Caja("Tendero", Vector3.zero, 3, trigger: true).AddComponent<ComprarANpc>();
 		npc.Actmenu = new GameObject("Menu");
 		npc.Actmenu.SetActive(false);
@@ -349,14 +372,18 @@ public class MundoTests : Prueba
 	{
 		GameObject cristal = Caja("Cristal", new Vector3(0, 0, 3), 2, trigger: true);
 		cristal.AddComponent<TraspasarColliders>().Transforms = new[] { "Jugador" };
+		Caja("Suelo", new Vector3(0, -1, 0)).transform.localScale = new Vector3(20, 1, 20);
+		Host.Frame();
+		Assert.Equal(0, cristal.layer); // the ground has no body: it sends no trigger message
 		GameObject otro = Caja("Roca", new Vector3(0, 0, 3.5f), 0.5f);
+		otro.AddComponent<Rigidbody>();
 		Host.Frame();
 		Assert.Equal(2, cristal.layer);
 		Assert.True(Physics.Raycast(new Ray(Vector3.zero, Vector3.forward), out RaycastHit hit, 10));
 		Assert.Equal("Roca", hit.collider.name); // the ray passes through
 		otro.transform.position = new Vector3(0, 0, 20);
-		Caja("Jugador", new Vector3(0, 0, 3.5f), 0.5f);
-		Host.Frame();
+		Jugador(new Vector3(0, 0, 3.5f));
+		Host.Frames(2);
 		Assert.Equal(0, cristal.layer);
 		Assert.True(Physics.Raycast(new Ray(Vector3.zero, Vector3.forward), out hit, 10));
 		Assert.Equal("Cristal", hit.collider.name);

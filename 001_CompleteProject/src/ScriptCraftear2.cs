@@ -336,6 +336,7 @@ public class ScriptCraftear2 : MonoBehaviour {
 	{
 		camara.gameObject.GetComponent<AudioSource> ().PlayOneShot (SonidoTerminar);
 		if (!objetos.objeto[IdObj].sePuedeStackear) {
+			haySlotsVacios = false;
 			for (int y = 0; y < jugadorBD.objetos.Count; y++) {
 					if (jugadorBD.objetos [y].iD == 0) {
 						haySlotsVacios = true;

@@ -326,6 +326,7 @@ public class customSaveLoad : MonoBehaviour {
 			}
 			i++;
 		}//fin de busqueda
+		indice = 0;
     }
 	public static void quickSave() {
 		Save("DatosObjetosGuardados");
