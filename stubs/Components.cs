@@ -50,11 +50,15 @@ namespace UnityEngine
 		/// <summary>The stand-in's record: how many times Play was called, and each clip played once.</summary>
 		public int plays;
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
-		public void Play() => plays++;
+		public AudioClip clip;
+		double hasta;
+		/// <summary>Plays the clip for its length of game time.</summary>
+		public void Play() { plays++; hasta = Time.tiempo + (clip == null ? 0 : clip.length); }
+		public bool isPlaying => Time.tiempo < hasta;
 		public void PlayOneShot(AudioClip clip) => oneShots.Add(clip);
 	}
 
-	public class AudioClip : Object { }
+	public class AudioClip : Object { public float length; }
 	public class Sprite : Object { }
 	public class Font : Object { }
 

@@ -156,6 +156,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int RoundToInt(float f) => (int)Math.Round(f);
+		public static int Min(int a, int b) => Math.Min(a, b);
 	}
 
 	public static class Random

@@ -191,5 +191,14 @@ public class CrafteoTests : Prueba
 		sc.BuscarMateriales();
 		Host.Seconds(1.1f);
 		Assert.Equal(((9, 1), (9, 1), (18, 1)), (Slot(1), SlotMochila(1), SlotMochila(3)));
+
+		// A slot short of the wood the recipe asks for keeps it; the slot that was counted pays.
+		sc.Crafteable.Add(new ScriptCraftear2.ItemCrafteable { Nombre = "Antorcha", iD = 24, TiempoEnCrear = 1,
+			Material = { new ScriptCraftear2.Materiales { MatID = 18, MatCantidad = 1 }, new ScriptCraftear2.Materiales { MatID = 1, MatCantidad = 3 } } });
+		Poner(2, 1, 5);
+		sc.DarItemID(2);
+		sc.BuscarMateriales();
+		Host.Seconds(1.1f);
+		Assert.Equal(((1, 1), (1, 2), (0, 0), (24, 1)), (Slot(0), Slot(2), SlotMochila(3), SlotMochila(2)));
 	}
 }

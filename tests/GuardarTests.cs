@@ -103,11 +103,14 @@ public class GuardarTests : Prueba
 	{
 		Test01 test = new GameObject("Test").AddComponent<Test01>();
 		test.Item.Add(new Test01.Items { Nombre = "Cofre", Slots = new[] { new Test01.ItemSlots { Cantidad = 3, Id = 7 }, new Test01.ItemSlots { Cantidad = 1, Id = 2 } } });
-		test.Item2.Add(new Test01.Items { Slots = new[] { new Test01.ItemSlots(), new Test01.ItemSlots() } });
+		// Item2 holds more slots and entries than were saved: those keep what they hold.
+		test.Item2.Add(new Test01.Items { Slots = new[] { new Test01.ItemSlots(), new Test01.ItemSlots(), new Test01.ItemSlots { Id = 4 } } });
+		test.Item2.Add(new Test01.Items { Slots = new[] { new Test01.ItemSlots { Id = 5 } } });
 		test.Guardar();
 		Assert.True(Guardado("DatosGuardadosCof.dat"));
 		test.Cargar();
 		Assert.Equal((3, 7, 1, 2), (test.Item2[0].Slots[0].Cantidad, test.Item2[0].Slots[0].Id, test.Item2[0].Slots[1].Cantidad, test.Item2[0].Slots[1].Id));
+		Assert.Equal((4, 5), (test.Item2[0].Slots[2].Id, test.Item2[1].Slots[0].Id));
 	}
 
 	static GameObject Guardable(string nombre, string tag)
@@ -158,6 +161,6 @@ public class GuardarTests : Prueba
 		customSaveLoad.guardar("texto", "hola");
 		customSaveLoad.guardar_archivo("Claves");
 		customSaveLoad.cargar_archivo("Claves");
-		Assert.Equal(new object[] { 42, 1.5f, 2.25, true, "hola" }, new[] { "entero", "real", "doble", "si", "texto" }.Select(customSaveLoad.cargar));
+		Assert.Equal(new object[] { 42, 1.5f, 2.25, true, "hola", null }, new[] { "entero", "real", "doble", "si", "texto", "nada" }.Select(customSaveLoad.cargar));
 	}
 }

@@ -45,14 +45,15 @@ public class InventarioTests : Prueba
 	public void J2_ReglasDeRecogida()
 	{
 		Principal();
-		// The search starts at the selected slot and wraps around; a stack is topped up by the whole Stack.
+		// The search starts at the selected slot and wraps around; a stack is topped up to maxStack and
+		// the rest of the Stack goes to the first empty slot from 8 on.
 		Inv.numSlot = 8;
 		Poner(8, 2, 1);
 		Poner(0, 1, 9);
 		Host.Frame("e");
-		Assert.Equal((1, 12), Slot(0));
+		Assert.Equal(((1, 10), (1, 2)), (Slot(0), Slot(1)));
 		Host.Frame("e");
-		Assert.Equal((1, 2), Slot(1)); // slot 0 is not below maxStack: the first empty slot from 8 on
+		Assert.Equal((1, 4), Slot(1));
 		Host.Frame("e");
 		Assert.Equal((7, 0), Slot(2)); // non-stackable: an empty slot, count 0
 		for (int i = 0; i < 9; i++) Poner(i, 2, 10);

@@ -70,13 +70,14 @@ public class MundoTests : Prueba
 		GameObject zona = Caja("Zona", Vector3.zero, 4, trigger: true);
 		Radioactividad r = zona.AddComponent<Radioactividad>();
 		(r.audio, r.MaximaRadiaccion, r.UI) = (zona.AddComponent<AudioSource>(), 5, new GameObject("Aviso"));
+		r.audio.clip = new AudioClip { length = 1 };
 		GameObject jugador = Jugador(new Vector3(10, 0, 0));
 		Caja("Piedra", Vector3.zero).AddComponent<Rigidbody>();
 		Host.Frames(3);
 		Assert.Equal((0, 0), (r.Salud, r.audio.plays)); // another collider inside counts nothing
 		jugador.transform.position = Vector3.zero;
 		Host.Frames(3);
-		Assert.Equal((3, 3, true), (r.Salud, r.audio.plays, r.UI.activeSelf));
+		Assert.Equal((3, 1, true), (r.Salud, r.audio.plays, r.UI.activeSelf)); // the sound plays on, not restarted
 		Host.Frames(2);
 		Assert.Equal((5, false), (r.Salud, r.UI.activeSelf));
 		Assert.Contains("Has Muerto", log);
@@ -113,6 +114,11 @@ public class MundoTests : Prueba
 		Host.Frame();
 		Assert.Equal(22, pistola.Municion);
 		Assert.False(diana);
+		Object.Destroy(GameObject.Find("Suelo"));
+		Host.Seconds(1.6f);
+		int agujeros = GameObject.FindObjectsOfType<Disappear>().Length;
+		pistola.Disparo();
+		Assert.Equal((21, agujeros), (pistola.Municion, GameObject.FindObjectsOfType<Disappear>().Length)); // a miss makes no hole
 
 		// Empty, with no spare magazine: it loads from the hotbar by itself.
 		(pistola.Municion, pistola.Cargadores) = (0, 0);
@@ -209,8 +215,11 @@ public class MundoTests : Prueba
 		AnimalEstado vaca = Caja("Vaca", new Vector3(3, 0, 2)).AddComponent<AnimalEstado>();
 		vaca.transform.rotation = Quaternion.Euler(0, 30, 0);
 		(vaca.ItemType, vaca.Salud, vaca.AnimalMuerto) = (AnimalEstado.itemType.Vaca, 0, muerto);
+		AnimalEstado lobo = Caja("Lobo", new Vector3(6, 0, 2)).AddComponent<AnimalEstado>();
+		(lobo.ItemType, lobo.Salud, lobo.AnimalMuerto) = (AnimalEstado.itemType.Lobo, 0, Host.Prefab(new GameObject("LoboMuerto")));
 		Host.Frame();
-		Assert.False(vaca);
+		Assert.False(vaca || lobo);
+		Assert.NotNull(GameObject.Find("LoboMuerto(Clone)"));
 		Transform carcasa = GameObject.Find("VacaMuerta(Clone)").transform;
 		Assert.Equal((new Vector3(3, 0, 2), 30f), (carcasa.position, (float)System.Math.Round(carcasa.rotation.eulerAngles.y, 3)));
 
@@ -312,6 +321,10 @@ public class MundoTests : Prueba
 		Host.Frame();
 		Assert.Equal("Salud: [5]\nGolpea hasta talarlo", texto.text);
 		Object.Destroy(arbol.gameObject);
+		Caja("Pared", delante);
+		Host.Frames(2);
+		Assert.Null(GameObject.Find("FPSController/FirstPersonCharacter/Canvas/Panel")); // a wall shows nothing
+		Object.Destroy(GameObject.Find("Pared"));
 		Caja("Roca", delante).AddComponent<PicarRoca>().Salud2 = 3;
 		Host.Frames(2);
 		Assert.Equal("Salud: [3]\nGolpea hasta picarlo", texto.text);
@@ -345,6 +358,11 @@ public class MundoTests : Prueba
 		Assert.Equal((0f, 0f, 0f), Angulos(puerta.transform, valla.PuertaIz, valla.PuertaDe));
 		Host.Frame("e");
 		Assert.True(light.enabled); // outside the trigger the key does nothing
+		jugador.transform.position = Vector3.zero;
+		Host.Frame();
+		jugador.transform.position = new Vector3(10, 0, 0);
+		Host.Frames(101);
+		Assert.Equal((0f, 0f, 0f), Angulos(puerta.transform, valla.PuertaIz, valla.PuertaDe)); // closed doors stay closed
 	}
 
 	static (float, float, float) Angulos(params Transform[] t) =>

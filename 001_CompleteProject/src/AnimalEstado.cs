@@ -64,9 +64,10 @@ public class AnimalEstado : MonoBehaviour {
             Instantiate(AnimalMuerto, transform.position, transform.rotation);
             Destroy(gameObject);
         }
-        if (ItemType == itemType.Lobo && Salud < 0)
+        if (ItemType == itemType.Lobo && Salud < 1)
         {
-            return;
+            Instantiate(AnimalMuerto, transform.position, transform.rotation);
+            Destroy(gameObject);
         }
     }
 }

@@ -17,11 +17,13 @@ public class ComprarANpc : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Any collider leaving, not only the player, closes the menu and relocks the cursor.
+	/// The player leaving closes the menu and relocks the cursor.
 	/// </summary>
-	void OnTriggerExit () {
-		Actmenu.gameObject.SetActive (false);
-		Cursor.lockState = CursorLockMode.Locked;
-		Cursor.visible = false;
+	void OnTriggerExit (Collider Other) {
+		if(Other.gameObject.tag == "Player"){
+			Actmenu.gameObject.SetActive (false);
+			Cursor.lockState = CursorLockMode.Locked;
+			Cursor.visible = false;
+		}
 	}
 }

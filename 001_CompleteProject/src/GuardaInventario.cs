@@ -65,18 +65,19 @@ public class GuardaInventario : MonoBehaviour
 		if(File.Exists (Application.dataPath + "/Saves/DatosInventario.dat"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosInventario.dat",FileMode.Open);
+			bf.Binder = new TiposGuardados (typeof(List<PaR>), typeof(PaR));
+			using FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosInventario.dat",FileMode.Open);
 
 		
 			List<PaR> PaRInv = (List<PaR>) bf.Deserialize (archivo);
 			List<PaR> PaRMoch = (List<PaR>) bf.Deserialize (archivo);
 
-			for (int i = 0; i < jugadorBD.objetos.Count; i++) 
+			for (int i = 0; i < jugadorBD.objetos.Count && i < PaRInv.Count; i++) 
 			{
 				jugadorBD.objetos[i].iD = PaRInv[i].iDEnInventario;
 				jugadorBD.objetos[i].cantidadSlot = PaRInv[i].cantidadSlotEnInventario;
 			}
-			for (int i = 0; i < jugadorBD.objetosMochila.Count; i++) 
+			for (int i = 0; i < jugadorBD.objetosMochila.Count && i < PaRMoch.Count; i++) 
 			{
 				jugadorBD.objetosMochila[i].iD = PaRMoch[i].iDEnMochila;
 				jugadorBD.objetosMochila[i].cantidadSlot = PaRMoch[i].cantidadSlotEnMochila; 

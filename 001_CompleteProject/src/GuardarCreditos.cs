@@ -49,7 +49,8 @@ public class GuardarCreditos : MonoBehaviour
 		if(File.Exists (Application.dataPath + "/Saves/DatosCreditos.dat"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosCreditos.dat",FileMode.Open);
+			bf.Binder = new TiposGuardados (typeof(CreditosData));
+			using FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosCreditos.dat",FileMode.Open);
 
 			CreditosData cre = (CreditosData) bf.Deserialize (archivo);
 			archivo.Close();

@@ -117,7 +117,8 @@ public class GuardarDatos : MonoBehaviour
 		if(File.Exists (Application.dataPath + "/Saves/DatosGuardados.dat"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosGuardados.dat",FileMode.Open);
+			bf.Binder = new TiposGuardados (typeof(List<DatosAGuardar>), typeof(DatosAGuardar), typeof(List<DatosCofre>), typeof(DatosCofre), typeof(DatosCofreSlot));
+			using FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosGuardados.dat",FileMode.Open);
 
 			List<DatosAGuardar> PaRInv = (List<DatosAGuardar>) bf.Deserialize (archivo);
 			List<DatosAGuardar> PaRMoch = (List<DatosAGuardar>) bf.Deserialize (archivo);
@@ -129,16 +130,17 @@ public class GuardarDatos : MonoBehaviour
 			DatosAGuardar MunicionGuardada = (DatosAGuardar) bf.Deserialize (archivo);
 			
 
-			for (int i = 0; i < jugadorBD.objetos.Count; i++) 
+			for (int i = 0; i < jugadorBD.objetos.Count && i < PaRInv.Count; i++) 
 			{
 				jugadorBD.objetos[i].iD = PaRInv[i].iDEnInventario;
 				jugadorBD.objetos[i].cantidadSlot = PaRInv[i].cantidadSlotEnInventario;
 			}
-			for (int i = 0; i < jugadorBD.objetosMochila.Count; i++) 
+			for (int i = 0; i < jugadorBD.objetosMochila.Count && i < PaRMoch.Count; i++) 
 			{
 				jugadorBD.objetosMochila[i].iD = PaRMoch[i].iDEnMochila;
 				jugadorBD.objetosMochila[i].cantidadSlot = PaRMoch[i].cantidadSlotEnMochila; 
 			}
+			CofresCargados.Clear ();
 			for (int i = 0; i < CofreAGuardar.Count; i++) 
 			{
 				DatosCofre Rep = new DatosCofre ();

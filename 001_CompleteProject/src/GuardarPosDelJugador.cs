@@ -54,7 +54,8 @@ public class GuardarPosDelJugador : MonoBehaviour
 		if(File.Exists (Application.dataPath + "/Saves/DatosJugadorPos.dat"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosJugadorPos.dat",FileMode.Open);
+			bf.Binder = new TiposGuardados (typeof(PlayerData));
+			using FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosJugadorPos.dat",FileMode.Open);
 
 			PlayerData arraCiu = (PlayerData) bf.Deserialize (archivo);
 			archivo.Close();

@@ -23,6 +23,8 @@ public class InfoItemsRay : MonoBehaviour
 	{
 		Ray rayo = camara.ViewportPointToRay (new Vector3 (0.5F, 0.5F, 0));
 		RaycastHit hit;
+		// The panel is hidden unless what is hit below shows its text.
+		transform.GetChild(0).gameObject.SetActive(false);
 		if (Physics.Raycast (rayo, out hit, MaxDis))
 		{
 			if (hit.transform != null)

@@ -486,11 +486,19 @@ public class InventarioManager: MonoBehaviour
 								{
 									if (jugadorBD.objetos[i].iD == objetoHit.iD && jugadorBD.objetos[i].cantidadSlot < objetos.objeto[objetoHit.iD].maxStack)
 									{
-										// The whole Stack of the picked-up object is added at
-										// once. Example: a slot holding 8 with maxStack 10
-										// receives a Stack of 5 and ends at 13.
-										jugadorBD.objetos[i].cantidadSlot += cantidadObj.Stack;
+										// The slot is filled up to maxStack and the rest is picked
+										// up again into the next slot with room, or stays on the
+										// ground. Example: a slot holding 8 with maxStack 10
+										// receives 2 of a Stack of 5; the other 3 go on.
+										int cabe = Mathf.Min(cantidadObj.Stack, objetos.objeto[objetoHit.iD].maxStack - jugadorBD.objetos[i].cantidadSlot);
+										jugadorBD.objetos[i].cantidadSlot += cabe;
 										haySlotsVacios = false;
+										if (cabe < cantidadObj.Stack)
+										{
+											cantidadObj.Stack -= cabe;
+											Recoger();
+											return;
+										}
 										Destroy(hit.collider.gameObject);
 										if (recogerSonido) 
 										{
@@ -570,8 +578,15 @@ public class InventarioManager: MonoBehaviour
 									{
 										if (jugadorBD.objetosMochila[i].iD == objetoHit.iD && jugadorBD.objetosMochila[i].cantidadSlot < objetos.objeto[objetoHit.iD].maxStack)
 										{
-											jugadorBD.objetosMochila[i].cantidadSlot += cantidadObj.Stack;
+											int cabe = Mathf.Min(cantidadObj.Stack, objetos.objeto[objetoHit.iD].maxStack - jugadorBD.objetosMochila[i].cantidadSlot);
+											jugadorBD.objetosMochila[i].cantidadSlot += cabe;
 											haySlotMochilaVacio = false;
+											if (cabe < cantidadObj.Stack)
+											{
+												cantidadObj.Stack -= cabe;
+												Recoger();
+												return;
+											}
 											Destroy(hit.collider.gameObject);
 											if (recogerSonido) 
 											{

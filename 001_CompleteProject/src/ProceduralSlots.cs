@@ -378,12 +378,12 @@ public class ProceduralSlots : MonoBehaviour {
 			if (ParOImpar(cantidadDeSlots) == true)
 			{
 				imgRT.position = new Vector2(Screen.width / 2 - imgRT.rect.width * 
-					(cantidadDeSlots - (j + (cantidadDeSlots / 2) + 0.5f)), alturaSlots + imgRT.rect.width / 2);
+					(cantidadDeSlots - (j + (cantidadDeSlots / 2) + 1f)), alturaSlots + imgRT.rect.width / 2);
 			}
 			else
 			{
 				imgRT.position = new Vector2(Screen.width / 2 - imgRT.rect.width * 
-					(cantidadDeSlots - (j + (cantidadDeSlots / 2) + 1f)), alturaSlots + imgRT.rect.width / 2);
+					(cantidadDeSlots - (j + (cantidadDeSlots / 2) + 1.5f)), alturaSlots + imgRT.rect.width / 2);
 			}
 		}//Fin del For
 
@@ -391,8 +391,6 @@ public class ProceduralSlots : MonoBehaviour {
 		{
 			for (int j = 0; j < columnasMochila; j++)
 			{
-				// Uses `separacionDelSlotX`/`Y` (the count-text offsets) as spacing, where `Start`
-				// uses `slotMochilaSeparacion`.
 				RectTransform imgRT = slotMochilaList[j + (columnasMochila * i)].GetComponent<RectTransform>();
 				imgRT.sizeDelta = tamañoSlotsMochila;
 				imgRT.anchorMin = new Vector2(0.5f,0.5f);
@@ -402,26 +400,26 @@ public class ProceduralSlots : MonoBehaviour {
 				if (ParOImpar(columnasMochila) == true)
 				{
 					imgRT.localPosition = new Vector2(
-						positionSlotsMochila.x - (imgRT.rect.width + separacionDelSlotX) * 
+						positionSlotsMochila.x - (imgRT.rect.width + slotMochilaSeparacion.x) * 
 						(columnasMochila - (j + (columnasMochila / 2) + 1f)), imgRT.localPosition.y);
 				}
 				else
 				{
 					imgRT.localPosition = new Vector2(
-						positionSlotsMochila.x - (imgRT.rect.width + separacionDelSlotX) * 
+						positionSlotsMochila.x - (imgRT.rect.width + slotMochilaSeparacion.x) * 
 						(columnasMochila - (j + (columnasMochila / 2) + 1.5f)), imgRT.localPosition.y);
 				}
 
 				if (ParOImpar(filasMochila) == true)
 				{
 					imgRT.localPosition = new Vector2(imgRT.localPosition.x, 
-						positionSlotsMochila.y + (imgRT.rect.width + separacionDelSlotY) *
+						positionSlotsMochila.y + (imgRT.rect.width + slotMochilaSeparacion.y) *
 						(filasMochila - (i + (filasMochila / 2) + 1)));
 				}
 				else
 				{
 					imgRT.localPosition = new Vector2(imgRT.localPosition.x, 
-						positionSlotsMochila.y	+ (imgRT.rect.width + separacionDelSlotY) *
+						positionSlotsMochila.y	+ (imgRT.rect.width + slotMochilaSeparacion.y) *
 						(filasMochila - (i + (filasMochila / 2) + 1.5f)));
 				}
 			}
@@ -491,10 +489,8 @@ public class ProceduralSlots : MonoBehaviour {
 				slotList[x].color = color.slotActivo;
 				iconoList[x].color = color.iconoActivo;
 
-				// The count text takes the icon colour, so `textActivo` and `textInactivo` are not
-				// read here.
 				if (inventario.stackearObjs)
-					textList[x].color = color.iconoActivo;
+					textList[x].color = color.textActivo;
 			}
 			else
 			{
@@ -502,7 +498,7 @@ public class ProceduralSlots : MonoBehaviour {
 				iconoList[x].color = color.iconoInactivo;
 				
 				if (inventario.stackearObjs)
-					textList[x].color = color.iconoInactivo;
+					textList[x].color = color.textInactivo;
 			}
 		}
 
@@ -513,7 +509,7 @@ public class ProceduralSlots : MonoBehaviour {
 			iconoMochilaList[y].color = color.iconoActivo;
 			
 			if (inventario.stackearObjs)
-				textMochilaList[y].color = color.iconoActivo;
+				textMochilaList[y].color = color.textActivo;
 		}
 
 		for (int z = 0; z < iconoList.Count; z++)

@@ -19,7 +19,8 @@ public class Radioactividad : MonoBehaviour
 	void OnTriggerStay(Collider other)
 	{
 		if (other.tag == "Player") {
-			audio.Play ();
+			if (!audio.isPlaying)
+				audio.Play ();
 			UI.SetActive(true);
 			Sigue ();
 		}

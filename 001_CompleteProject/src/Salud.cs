@@ -14,6 +14,7 @@ public class Salud : MonoBehaviour {
 			if(Vida <= 0){
 				if(DestruirOtro != null){
 					Destroy (DestruirOtro);
+					enabled = false;
 				}else{
 					Destroy (gameObject);
 				}

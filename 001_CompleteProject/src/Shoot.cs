@@ -70,9 +70,9 @@ public class Shoot : MonoBehaviour
 			Municion = Municion - 1;
 			Anim.SetBool ("Disparo", true);
 			StartCoroutine (DesactivarAnim ());
-			// The hole is placed even on a miss, at hit.point from the last ray that did hit.
-			Instantiate (bulletHole, hit.point, Quaternion.FromToRotation (Vector3.up, hit.normal));
+			// The hole is placed only where the last ray hit something.
 			if (hit.transform != null) {
+				Instantiate (bulletHole, hit.point, Quaternion.FromToRotation (Vector3.up, hit.normal));
 				if (hit.collider.GetComponent<Salud> ()) {
 					hit.collider.GetComponent<Salud> ().Vida--;
 				} else if (hit.collider.GetComponent<AnimalEstado> ()) {
@@ -86,7 +86,7 @@ public class Shoot : MonoBehaviour
 	{
 		Ray ray = camara.ViewportPointToRay (new Vector3 (0.5f, 0.5f, 0));
 
-		// A ray from the screen center, 100 units long; hit is left unchanged when it misses.
+		// A ray from the screen center, 100 units long; hit is cleared when it misses.
 		if (Physics.Raycast (ray, out hit, 100)) {
 			Debug.DrawRay (transform.position, transform.forward * 100, Color.red);
 		}

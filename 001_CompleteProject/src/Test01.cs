@@ -76,13 +76,14 @@ public class Test01 : MonoBehaviour
 		if(File.Exists (Application.dataPath + "/Saves/DatosGuardadosCof.dat"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosGuardadosCof.dat",FileMode.Open);
+			bf.Binder = new TiposGuardados (typeof(List<Items>), typeof(Items), typeof(ItemSlots));
+			using FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosGuardadosCof.dat",FileMode.Open);
 
 			List<Items> ar = (List<Items>) bf.Deserialize (archivo);
 
-			for (int i = 0; i < Item2.Count; i++) 
+			for (int i = 0; i < Item2.Count && i < ar.Count; i++) 
 			{
-				for (int y = 0; y < Item2[i].Slots.Length; y++) 
+				for (int y = 0; y < Item2[i].Slots.Length && y < ar[i].Slots.Length; y++) 
 				{
 					Item2[i].Slots[y].Cantidad = ar[i].Slots[y].Cantidad;
 					Item2[i].Slots[y].Id = ar[i].Slots[y].Id;

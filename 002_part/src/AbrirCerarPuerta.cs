@@ -13,6 +13,7 @@ public class AbrirCerarPuerta : MonoBehaviour {
 	
 	}
 	public void Abrirboton (){
+		IsOpen = true;
 		StartCoroutine(Opening());
 	}
 	void  Update (){
@@ -49,8 +50,12 @@ public class AbrirCerarPuerta : MonoBehaviour {
 		if(other.gameObject.tag == "Player")
 		{
 			CanOpen = false;
-			// Closing turns the door back by the same 90 degrees.
-			StartCoroutine(Closing());
+			// Closing turns an open door back by the same 90 degrees.
+			if (IsOpen)
+			{
+				IsOpen = false;
+				StartCoroutine(Closing());
+			}
 		}
 	}
 }

@@ -15,6 +15,7 @@ public class AbrirPuertasValla : MonoBehaviour {
 	}
 	
 	public virtual void Abrirboton () {
+	IsOpen = true;
 	StartCoroutine(Opening());
 	}
 	
@@ -57,13 +58,16 @@ public class AbrirPuertasValla : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Leaving the trigger always starts the closing swing, whether or not the gate was opened.
+	/// Leaving the trigger starts the closing swing when the gate was opened.
 	/// </summary>
 	public virtual void OnTriggerExit (Collider other) {
 		if (other.gameObject.tag == "Player") {
 			CanOpen = false;
 			MostrarGui = false;
-			StartCoroutine(Closing());
+			if (IsOpen) {
+				IsOpen = false;
+				StartCoroutine(Closing());
+			}
 		}
 	}
 

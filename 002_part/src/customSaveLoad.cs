@@ -37,9 +37,11 @@ public class customSaveLoad : MonoBehaviour {
 	}
 	public static object cargar(string clave) {
 		object obj = null;
-		// If nothing is loaded yet the result is null. An unrecognised type name also gives null.
+		// If nothing is loaded yet, or the key is not in the register, the result is null. An
+		// unrecognised type name also gives null.
 		if (Datos == null) { return obj; }
 		var ind = index(Marcador+clave);
+		if (ind >= Registro.Length) { return obj; }
 		var tipo = Registro[ind] as string;
 		if (tipo == "String") {
 			obj = Registro[ind+1];
