@@ -38,11 +38,11 @@ public class GuardarPosDelJugador : MonoBehaviour
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream archivo = new FileStream(Application.dataPath + "/Saves/DatosJugadorPos.dat",FileMode.Create,FileAccess.Write);
 			
-			PlayerData arraCiu = new PlayerData ();
-			arraCiu.JugadorPosX = JugadorPosiX;
-			arraCiu.JugadorPosY = JugadorPosiY;
-			arraCiu.JugadorPosZ = JugadorPosiZ;
-			bf.Serialize(archivo, arraCiu);
+			PlayerData datos = new PlayerData ();
+			datos.JugadorPosX = JugadorPosiX;
+			datos.JugadorPosY = JugadorPosiY;
+			datos.JugadorPosZ = JugadorPosiZ;
+			bf.Serialize(archivo, datos);
 			
 			archivo.Close();
 		}
@@ -57,11 +57,11 @@ public class GuardarPosDelJugador : MonoBehaviour
 			bf.Binder = new TiposGuardados (typeof(PlayerData));
 			using FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosJugadorPos.dat",FileMode.Open);
 
-			PlayerData arraCiu = (PlayerData) bf.Deserialize (archivo);
+			PlayerData datos = (PlayerData) bf.Deserialize (archivo);
 			archivo.Close();
-			JugadorPosiX = arraCiu.JugadorPosX;
-			JugadorPosiY = arraCiu.JugadorPosY;
-			JugadorPosiZ = arraCiu.JugadorPosZ;
+			JugadorPosiX = datos.JugadorPosX;
+			JugadorPosiY = datos.JugadorPosY;
+			JugadorPosiZ = datos.JugadorPosZ;
 			transform.position = new Vector3(JugadorPosiX,JugadorPosiY,JugadorPosiZ);
 		}
 	}

@@ -51,22 +51,22 @@ public class Test01 : MonoBehaviour
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream archivo = new FileStream(Application.dataPath + "/Saves/DatosGuardadosCof.dat",FileMode.Create,FileAccess.Write);
 
-			List<Items> ar = new List<Items> ();
+			List<Items> cofres = new List<Items> ();
 
 			for (int i = 0; i < Item.Count; i++) 
 			{
-				Items arraCiu = new Items ();
-				arraCiu.Nombre = Item[i].Nombre;
-				arraCiu.Slots = Item[i].Slots;
+				Items cofre = new Items ();
+				cofre.Nombre = Item[i].Nombre;
+				cofre.Slots = Item[i].Slots;
 				for (int y = 0; y < Item[i].Slots.Length; y++) 
 				{
-					arraCiu.Slots[y].Cantidad = Item[i].Slots[y].Cantidad;
-					arraCiu.Slots[y].Id = Item[i].Slots[y].Id;
+					cofre.Slots[y].Cantidad = Item[i].Slots[y].Cantidad;
+					cofre.Slots[y].Id = Item[i].Slots[y].Id;
 				}
-				ar.Add(arraCiu);
+				cofres.Add(cofre);
 			}
-				bf.Serialize(archivo, ar);
-			Debug.Log (ar);
+				bf.Serialize(archivo, cofres);
+			Debug.Log (cofres);
 			archivo.Close();
 		}
 	}
@@ -79,14 +79,14 @@ public class Test01 : MonoBehaviour
 			bf.Binder = new TiposGuardados (typeof(List<Items>), typeof(Items), typeof(ItemSlots));
 			using FileStream archivo = File.Open(Application.dataPath + "/Saves/DatosGuardadosCof.dat",FileMode.Open);
 
-			List<Items> ar = (List<Items>) bf.Deserialize (archivo);
+			List<Items> cofres = (List<Items>) bf.Deserialize (archivo);
 
-			for (int i = 0; i < Item2.Count && i < ar.Count; i++) 
+			for (int i = 0; i < Item2.Count && i < cofres.Count; i++) 
 			{
-				for (int y = 0; y < Item2[i].Slots.Length && y < ar[i].Slots.Length; y++) 
+				for (int y = 0; y < Item2[i].Slots.Length && y < cofres[i].Slots.Length; y++) 
 				{
-					Item2[i].Slots[y].Cantidad = ar[i].Slots[y].Cantidad;
-					Item2[i].Slots[y].Id = ar[i].Slots[y].Id;
+					Item2[i].Slots[y].Cantidad = cofres[i].Slots[y].Cantidad;
+					Item2[i].Slots[y].Id = cofres[i].Slots[y].Id;
 				}
 			}
 			
