@@ -20,13 +20,13 @@ public class DragInfo : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(Example());
+        StartCoroutine(OrdenarCanvasDrag());
     }
     /// <summary>
     /// Waits 0.2 s before raising the Drag canvas order, so this runs after other Start calls have
     /// set up the scene.
     /// </summary>
-    private IEnumerator Example()
+    private IEnumerator OrdenarCanvasDrag()
     {
         yield return new WaitForSeconds(0.2f);
         GameObject.Find("Drag").GetComponent<Canvas>().sortingOrder = 1;

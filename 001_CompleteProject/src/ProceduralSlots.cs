@@ -93,17 +93,17 @@ public class ProceduralSlots : MonoBehaviour {
 		GameObject canvas = Instantiate(new GameObject(), Vector3.zero, Quaternion.identity) as GameObject;
 		canvas.name = "Inventario";
 		Canvas CV = canvas.AddComponent<Canvas>();
-		CanvasScaler canvRenderer = canvas.AddComponent<CanvasScaler>();
+		CanvasScaler canvScaler = canvas.AddComponent<CanvasScaler>();
 		canvas.AddComponent<GraphicRaycaster>();
 		CanvasGroup CGDrag = canvas.AddComponent<CanvasGroup>();
 		CGDrag.blocksRaycasts = false;
 
 		CV.renderMode = RenderMode.ScreenSpaceOverlay;
-		canvRenderer.uiScaleMode = CanvasScaler.ScaleMode.ScaleWithScreenSize;
+		canvScaler.uiScaleMode = CanvasScaler.ScaleMode.ScaleWithScreenSize;
 		// The reference resolution is the screen size at launch, so the scale factor starts at 1.
 		// Sizes set in pixels (`tamaño`, `alturaSlots`) only scale if the window is resized later.
-		canvRenderer.referenceResolution = new Vector2(Screen.width, Screen.height);
-		canvRenderer.matchWidthOrHeight = 0.5f;
+		canvScaler.referenceResolution = new Vector2(Screen.width, Screen.height);
+		canvScaler.matchWidthOrHeight = 0.5f;
 		// This setting overrides the false set just after the CanvasGroup is added, so the canvas
 		// ends up receiving raycasts.
 		CGDrag.blocksRaycasts = true;
@@ -154,7 +154,7 @@ public class ProceduralSlots : MonoBehaviour {
 			imgRT.anchorMax = new Vector2(0.5f,0);
 
 			//Para cuando la cantidad de slots es par
-			if (ParOImpar(cantidadDeSlots) == true)
+			if (EsPar(cantidadDeSlots) == true)
 			{
 				// Slots are spaced by their own width, with the middle of the row at screen
 				// centre. The division is integer division. With 4 slots of width 50: j=0 gives
@@ -193,7 +193,7 @@ public class ProceduralSlots : MonoBehaviour {
 			icnObj.AddComponent<DragManager1>();
 			Sinfo.itemBeingDrag = DragIconObj;
 			Sinfo.tipoInv = (int)TipoInventario.Jugador;
-			CanvasGroup Cgroup = icnObj.AddComponent<CanvasGroup>();
+			icnObj.AddComponent<CanvasGroup>();
 			Button btn = icnObj.AddComponent<Button>();
 			btn.transition = Selectable.Transition.None;
 
@@ -248,7 +248,7 @@ public class ProceduralSlots : MonoBehaviour {
 				imgRT.anchorMax = new Vector2(0.5f,0.5f);
 
 				//Para cuando la cantidad de slots es par
-				if (ParOImpar(columnasMochila) == true)
+				if (EsPar(columnasMochila) == true)
 				{
 					// Same centring as the quick-access row, with a separation added to the step.
 					// With 4 columns, width 40, separation 5 and position.x 0: j=0 gives
@@ -264,7 +264,7 @@ public class ProceduralSlots : MonoBehaviour {
 						(columnasMochila - (j + (columnasMochila / 2) + 1.5f)), imgRT.localPosition.y);
 				}
 
-				if (ParOImpar(filasMochila) == true)
+				if (EsPar(filasMochila) == true)
 				{
 					// The row step uses the slot width, not its height, so for non-square slots
 					// the vertical spacing follows the width. With 2 rows, i=0 gives 2-(0+1+1)=0,
@@ -305,7 +305,7 @@ public class ProceduralSlots : MonoBehaviour {
 				icnObj.AddComponent<DragManager1>();
 				Sinfo.itemBeingDrag = DragIconObj;
 				Sinfo.tipoInv = (int)TipoInventario.Mochila;
-				CanvasGroup Cgroup = icnObj.AddComponent<CanvasGroup>();
+				icnObj.AddComponent<CanvasGroup>();
 				Button btn = icnObj.AddComponent<Button>();
 				btn.transition = Selectable.Transition.None;
 
@@ -375,7 +375,7 @@ public class ProceduralSlots : MonoBehaviour {
 			imgRT.anchorMax = new Vector2(0.5f,0);
 
 			//Para cuando la cantidad de slots es par
-			if (ParOImpar(cantidadDeSlots) == true)
+			if (EsPar(cantidadDeSlots) == true)
 			{
 				imgRT.position = new Vector2(Screen.width / 2 - imgRT.rect.width * 
 					(cantidadDeSlots - (j + (cantidadDeSlots / 2) + 1f)), alturaSlots + imgRT.rect.width / 2);
@@ -397,7 +397,7 @@ public class ProceduralSlots : MonoBehaviour {
 				imgRT.anchorMax = new Vector2(0.5f,0.5f);
 
 				//Para cuando la cantidad de slots es par
-				if (ParOImpar(columnasMochila) == true)
+				if (EsPar(columnasMochila) == true)
 				{
 					imgRT.localPosition = new Vector2(
 						positionSlotsMochila.x - (imgRT.rect.width + slotMochilaSeparacion.x) * 
@@ -410,7 +410,7 @@ public class ProceduralSlots : MonoBehaviour {
 						(columnasMochila - (j + (columnasMochila / 2) + 1.5f)), imgRT.localPosition.y);
 				}
 
-				if (ParOImpar(filasMochila) == true)
+				if (EsPar(filasMochila) == true)
 				{
 					imgRT.localPosition = new Vector2(imgRT.localPosition.x, 
 						positionSlotsMochila.y + (imgRT.rect.width + slotMochilaSeparacion.y) *
@@ -430,7 +430,7 @@ public class ProceduralSlots : MonoBehaviour {
 	/// <summary>
 	/// Returns true for even counts, including 0 and negative even numbers.
 	/// </summary>
-	public bool ParOImpar(int cantidad)
+	public bool EsPar(int cantidad)
 	{
 		bool resultado = false;
 		if (cantidad % 2 == 0)
