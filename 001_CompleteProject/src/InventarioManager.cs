@@ -455,7 +455,6 @@ public class InventarioManager: MonoBehaviour
 						Debug.DrawLine (cam.position + cam.forward * 0.1f, hit.transform.position, Color.black, 0);
 
 						bool haySlotSoloCon1espacio = false;
-						bool haySlotsVacioEncontrado = false;
 						for (int i = 0; i < jugadorBD.objetos.Count; i++)
 						{
 							if(jugadorBD.objetos[i].iD == objetoHit.iD && jugadorBD.objetos[i].cantidadSlot < objetos.objeto[objetoHit.iD].maxStack)
@@ -820,7 +819,7 @@ public class InventarioManager: MonoBehaviour
 				// carry it. Example: a slot of 7 becomes one object with Stack 7, and the slot
 				// ends with iD 0 and count 0.
 				int cantidadOriginal = jugadorBD.objetos[numSlot].cantidadSlot;
-				GameObject item = Instantiate(objetos.objeto[jugadorBD.objetos[numSlot].iD].prefab, cam.transform.position + cam.transform.forward, Quaternion.Euler(new Vector3(0,0,0))) as GameObject;
+				GameObject item = Instantiate(objetos.objeto[jugadorBD.objetos[numSlot].iD].prefab, cam.transform.position + cam.transform.forward, Quaternion.identity) as GameObject;
 				if(jugadorBD.objetos[numSlot].cantidadSlot == 1)
 				{
 					jugadorBD.objetos[numSlot].iD = 0;
