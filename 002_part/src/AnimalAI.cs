@@ -32,7 +32,6 @@ public class AnimalAI : MonoBehaviour {
 	}
 	
 	public virtual void  Update (){
-		bool v = true;
 		CharacterController controller = GetComponent<CharacterController>();
 		moveDirection.y -= gravity * Time.deltaTime;
 		controller.Move(moveDirection * Time.deltaTime);
@@ -74,9 +73,9 @@ public class AnimalAI : MonoBehaviour {
 			moveSpeed = 0;
 			anim.SetBool("Walk",false);
 		}
-		if (tiempo2 <75 &&Walk == v){	//segundo es menor a 75
+		if (tiempo2 <75 &&Walk == true){	//segundo es menor a 75
 			transform.Rotate(Vector3.up,90*rotSpeed * Time.smoothDeltaTime * moveDir);
-		}if (tiempo2 >925 &&Walk == v){//segundo es mayor a 925
+		}if (tiempo2 >925 &&Walk == true){//segundo es mayor a 925
 
 			transform.Rotate(Vector3.up,-90*rotSpeed * Time.smoothDeltaTime * moveDir);
 

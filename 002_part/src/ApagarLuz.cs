@@ -4,7 +4,7 @@ public class ApagarLuz : MonoBehaviour {
 	
 	private Light myLight;
 	public virtual void Start() {
-		myLight = GetComponent(typeof(Light)) as Light;
+		myLight = GetComponent<Light>();
 	}
 	public virtual void Update() {
 	}

@@ -42,12 +42,11 @@ public class customSaveLoad : MonoBehaviour {
 		if (Datos == null) { return obj; }
 		var ind = index(Marcador+clave);
 		if (ind >= Registro.Length) { return obj; }
-		var tipo = Registro[ind] as string;
+		var tipo = Registro[ind];
 		if (tipo == "String") {
 			obj = Registro[ind+1];
 		} else {
-			var tam = 0;
-			tam = UnityScript.Lang.UnityBuiltins.parseInt(Registro[ind+1] as string);
+			var tam = UnityScript.Lang.UnityBuiltins.parseInt(Registro[ind+1]);
 			switch (tipo) {
 			case "boolean":
 				obj = System.BitConverter.ToBoolean(Datos, tam);
@@ -208,7 +207,7 @@ public class customSaveLoad : MonoBehaviour {
 		registroDatos.Add(indice.ToString());
 		// A customSaveLoad component takes over writing this object's bytes, and its customLoad
 		// must read them back in the same order.
-		var saveLoad = gObject.GetComponent(typeof(customSaveLoad)) as customSaveLoad;
+		var saveLoad = gObject.GetComponent<customSaveLoad>();
 		if (saveLoad != null) {
 			saveLoad.customSave();
 		} else {
@@ -273,14 +272,10 @@ public class customSaveLoad : MonoBehaviour {
 		registroDatos.Clear();
 		matrizDatos.Clear();
 		indice = 0;//reinicia dato
-		string strTag = null;//auxiliar objeto
 		GameObject[] gObjectlist = null;//auxiliar objeto
-		GameObject gObject = null;//auxiliar objeto
 		foreach (var tag in Tags) {//bucle de tags
-			strTag = tag as string;//captura el tag
-			gObjectlist = GameObject.FindGameObjectsWithTag(strTag);//capturar objetos por tag
-			foreach (var search in gObjectlist) {//bucle de objetos por tag
-				gObject = search as GameObject;//captura el objeto
+			gObjectlist = GameObject.FindGameObjectsWithTag(tag);//capturar objetos por tag
+			foreach (var gObject in gObjectlist) {//bucle de objetos por tag
 				guardar(gObject);//formatea los bytes
 			}
 		}
@@ -292,7 +287,7 @@ public class customSaveLoad : MonoBehaviour {
 		indice = UnityScript.Lang.UnityBuiltins.parseInt(Registro[ind+2]);//captura indice
 		indiceTexto = ind+3;//captura indice de texto
 		iTexto = 0;
-		var saveLoad = gObject.GetComponent(typeof(customSaveLoad)) as customSaveLoad;
+		var saveLoad = gObject.GetComponent<customSaveLoad>();
 		if (saveLoad != null) {
 				saveLoad.customLoad(gObject);
 		} else {
@@ -303,16 +298,12 @@ public class customSaveLoad : MonoBehaviour {
     public static void Load(string nombreArchivo) {
 		cargar_archivo(nombreArchivo);
 		//BusquedaDestroy
-		string strTag = null;//auxiliar objeto
-		GameObject gObject = null;//auxiliar objeto
 		GameObject[] gObjectlist = null;//auxiliar objeto
 		// Every object carrying one of the Tags is removed and recreated from the file. Objects
 		// with other tags are left untouched.
 		foreach (var tag in Tags) {//bucle de tags
-			strTag = tag as string;//captura el tag
-			gObjectlist = GameObject.FindGameObjectsWithTag(strTag);//capturar objetos por tag
-			foreach (var search in gObjectlist) {//bucle de objetos por tag
-				gObject = search as GameObject;//captura el objeto
+			gObjectlist = GameObject.FindGameObjectsWithTag(tag);//capturar objetos por tag
+			foreach (var gObject in gObjectlist) {//bucle de objetos por tag
 				Destroy(gObject);//destruye el objeto
 			}
 		}
@@ -320,10 +311,9 @@ public class customSaveLoad : MonoBehaviour {
 		int i = 0;
 		//busqueda instanciada
 		foreach (var busqueda in Registro) {
-			strTag = busqueda as string;
 			// Each marker line starts one saved object. Its stored name must match a prefab under
 			// Resources.
-			if (strTag == Marcador+"GameObject") {
+			if (busqueda == Marcador+"GameObject") {
 				cargar(Instantiate(Resources.Load(Registro[i+1], typeof(GameObject))) as GameObject, i);
 			}
 			i++;
