@@ -9,7 +9,8 @@ public class Radioactividad : MonoBehaviour
 
 	void Update ()
 	{
-		// Salud counts frames spent inside the zone, so the limit depends on frame rate.
+		// Salud counts the physics steps spent inside the zone, so the limit depends on the
+		// step length.
 		if (Salud >= MaximaRadiaccion) {
 			Debug.Log ("Has Muerto");
 			UI.SetActive(false);

@@ -189,8 +189,8 @@ public class ScriptCraftear2 : MonoBehaviour {
 					for (int v = 0; v < jugadorBD.objetos.Count; v++) {
 						for (int b = 0; b < item.Count; b++) {
 							if (item [b].iD == jugadorBD.objetos [v].iD && item [b].iD == Crafteable [CrearItem].Material [x].MatID && jugadorBD.objetos [v].cantidadSlot >= Crafteable [CrearItem].Material [x].MatCantidad && !item[b].MaterialQuitado) {
-								// Writes the precomputed remainder, e.g. 7 wood minus a cost of 3
-								// leaves 3... here 4, into the slot rather than subtracting again.
+								// Writes the precomputed remainder into the slot rather than
+								// subtracting again, e.g. 7 wood minus a cost of 3 leaves 4.
 								jugadorBD.objetos [v].cantidadSlot = item [b].cantidadSlot;
 								item [b].MaterialQuitado = true;
 								Dado = true;
