@@ -9,7 +9,7 @@ public class ArrastrarTests : Prueba
 	static ProceduralSlots Ui => Inv.GetComponent<ProceduralSlots>();
 
 	[Fact]
-	public void J7_ArrastrarEntreSlots()
+	public void ArrastrarEntreSlots()
 	{
 		Principal();
 		Poner(0, 1, 5);
@@ -29,7 +29,7 @@ public class ArrastrarTests : Prueba
 	}
 
 	[Fact]
-	public void J8_CofreAbrirMoverYCerrar()
+	public void CofreAbrirMoverYCerrar()
 	{
 		Principal();
 		GameObject menu = EscenaPrincipal.Objeto("MenuCofre");
@@ -59,7 +59,7 @@ public class ArrastrarTests : Prueba
 	}
 
 	[Fact]
-	public void J16_CocinarCarneConSal()
+	public void CocinarCarneConSal()
 	{
 		Principal();
 		InventarioCofre cofre = Cofre(3, new Vector3(5, 0, 5), null);
@@ -81,7 +81,7 @@ public class ArrastrarTests : Prueba
 	}
 
 	[Fact]
-	public void J17_CarcasaConCarneQueDesaparece()
+	public void CarcasaConCarneQueDesaparece()
 	{
 		Principal();
 		InventarioCofre carcasa = Cofre(1, Vector3.zero, null);
@@ -108,7 +108,7 @@ public class ArrastrarTests : Prueba
 	}
 
 	[Fact]
-	public void J36_CofreDeLaSegundaParte()
+	public void CofreDeLaSegundaParte()
 	{
 		GameObject contenedor = new GameObject("Slots");
 		for (int i = 0; i < 3; i++) EscenaPrincipal.Objeto("Slot" + i, contenedor.transform).AddComponent<SlotCofreInfoJs>();

@@ -9,7 +9,7 @@ public class CrafteoTests : Prueba
 	static GameObject Scripts => GameObject.Find("Scripts");
 
 	[Fact]
-	public void J10_UsarUnConsumible()
+	public void UsarUnConsumible()
 	{
 		Principal();
 		Image hambre = En<Image>("HUD/HA_BAR");
@@ -25,7 +25,7 @@ public class CrafteoTests : Prueba
 	}
 
 	[Fact]
-	public void J11_EquiparArmaOHerramienta()
+	public void EquiparArmaOHerramienta()
 	{
 		Principal();
 		GameObject hacha = EscenaPrincipal.Objeto("Hacha", GameObject.Find("FPSController/FirstPersonCharacter").transform);
@@ -41,7 +41,7 @@ public class CrafteoTests : Prueba
 	}
 
 	[Fact]
-	public void J12_Construir()
+	public void Construir()
 	{
 		Principal();
 		GameObject.Find("FPSController").transform.rotation = Quaternion.Euler(0, 180, 0);
@@ -86,7 +86,7 @@ public class CrafteoTests : Prueba
 	}
 
 	[Fact]
-	public void J13_CraftearConCreditos()
+	public void CraftearConCreditos()
 	{
 		Principal();
 		Craftear craftear = Scripts.GetComponent<Craftear>();
@@ -117,7 +117,7 @@ public class CrafteoTests : Prueba
 	static T Ui<T>(string nombre, GameObject panel) where T : Component => EscenaPrincipal.Objeto(nombre, panel.transform).AddComponent<T>();
 
 	[Fact]
-	public void J14_CraftearConMateriales()
+	public void CraftearConMateriales()
 	{
 		Principal();
 		GameObject panel = EscenaPrincipal.Objeto("Panel");
@@ -149,7 +149,7 @@ public class CrafteoTests : Prueba
 	}
 
 	[Fact]
-	public void J15_CraftearPorReceta()
+	public void CraftearPorReceta()
 	{
 		Principal();
 		GameObject panel = EscenaPrincipal.Objeto("Panel");

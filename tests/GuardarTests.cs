@@ -12,7 +12,7 @@ public class GuardarTests : Prueba
 	bool Guardado(string archivo) => File.Exists(Path.Combine(carpeta, "Saves", archivo));
 
 	[Fact]
-	public void J18_GuardarYCargarLaPartida()
+	public void GuardarYCargarLaPartida()
 	{
 		Principal();
 		EnviarMsgCof enviar = Scripts.AddComponent<EnviarMsgCof>();
@@ -56,7 +56,7 @@ public class GuardarTests : Prueba
 	}
 
 	[Fact]
-	public void J19_GuardarElInventario()
+	public void GuardarElInventario()
 	{
 		Principal();
 		Scripts.AddComponent<GuardaInventario>();
@@ -71,7 +71,7 @@ public class GuardarTests : Prueba
 	}
 
 	[Fact]
-	public void J20_GuardarLosCreditos()
+	public void GuardarLosCreditos()
 	{
 		Principal();
 		Scripts.AddComponent<GuardarCreditos>();
@@ -85,7 +85,7 @@ public class GuardarTests : Prueba
 	}
 
 	[Fact]
-	public void J21_GuardarLaPosicionDelJugador()
+	public void GuardarLaPosicionDelJugador()
 	{
 		GameObject jugador = new GameObject("Jugador");
 		GuardarPosDelJugador guardar = jugador.AddComponent<GuardarPosDelJugador>();
@@ -99,7 +99,7 @@ public class GuardarTests : Prueba
 	}
 
 	[Fact]
-	public void J22_GuardarListasDeItems()
+	public void GuardarListasDeItems()
 	{
 		Test01 test = new GameObject("Test").AddComponent<Test01>();
 		test.Item.Add(new Test01.Items { Nombre = "Cofre", Slots = new[] { new Test01.ItemSlots { Cantidad = 3, Id = 7 }, new Test01.ItemSlots { Cantidad = 1, Id = 2 } } });
@@ -121,7 +121,7 @@ public class GuardarTests : Prueba
 	}
 
 	[Fact]
-	public void J23_GuardarYCargarObjetos()
+	public void GuardarYCargarObjetos()
 	{
 		Host.Resource("Caja", Host.Prefab(Guardable("Caja", "Respawn")));
 		Host.Resource("Heroe", Host.Prefab(Guardable("Heroe", "Player")));

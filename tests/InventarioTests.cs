@@ -11,7 +11,7 @@ public class InventarioTests : Prueba
 	const string Camara = "FPSController/FirstPersonCharacter";
 
 	[Fact]
-	public void J1_ElJuegoArrancaYSeJuegaConTeclas()
+	public void ElJuegoArrancaYSeJuegaConTeclas()
 	{
 		StringWriter salida = new StringWriter();
 		TextWriter antes = Console.Out;
@@ -29,7 +29,7 @@ public class InventarioTests : Prueba
 	}
 
 	[Fact]
-	public void J2_RecogerConLaTeclaOElBoton()
+	public void RecogerConLaTeclaOElBoton()
 	{
 		Principal();
 		Host.Frame("e");
@@ -42,7 +42,7 @@ public class InventarioTests : Prueba
 	}
 
 	[Fact]
-	public void J2_ReglasDeRecogida()
+	public void ReglasDeRecogida()
 	{
 		Principal();
 		// The search starts at the selected slot and wraps around; a stack is topped up to maxStack and
@@ -62,7 +62,7 @@ public class InventarioTests : Prueba
 	}
 
 	[Fact]
-	public void J3_ElegirSlot()
+	public void ElegirSlot()
 	{
 		Principal();
 		Host.Frame("3");
@@ -83,7 +83,7 @@ public class InventarioTests : Prueba
 	}
 
 	[Fact]
-	public void J4_SoltarUnoTodoElStackONoStackeable()
+	public void SoltarUnoTodoElStackONoStackeable()
 	{
 		Principal();
 		Poner(0, 1, 5);
@@ -108,7 +108,7 @@ public class InventarioTests : Prueba
 	}
 
 	[Fact]
-	public void J5_AbrirYCerrarLaMochila()
+	public void AbrirYCerrarLaMochila()
 	{
 		Principal();
 		GameObject mochila = Inv.GetComponent<ProceduralSlots>().slotMochilaList[0].transform.parent.gameObject;
@@ -129,7 +129,7 @@ public class InventarioTests : Prueba
 	}
 
 	[Fact]
-	public void J6_LaPantallaDelInventarioSigueAJugadorBD2()
+	public void LaPantallaDelInventarioSigueAJugadorBD2()
 	{
 		Principal();
 		Assert.Equal(9, GameObject.Find("Inventario/Slots Container").transform.childCount);
@@ -152,7 +152,7 @@ public class InventarioTests : Prueba
 	}
 
 	[Fact]
-	public void J9_Cursor()
+	public void BloquearYLiberarElCursor()
 	{
 		Principal();
 		Assert.Equal((CursorLockMode.Locked, false), (Cursor.lockState, Cursor.visible));

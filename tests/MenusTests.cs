@@ -11,7 +11,7 @@ using Xunit;
 public class MenusTests : Prueba
 {
 	[Fact]
-	public void J38_CalidadGrafica()
+	public void CalidadGrafica()
 	{
 		CambiarCalidad calidad = new GameObject("Menu").AddComponent<CambiarCalidad>();
 		foreach (var (boton, nivel) in new (Action, int)[] { (calidad.GraficosMuyBajos, 0), (calidad.GraficosBajos, 1),
@@ -26,7 +26,7 @@ public class MenusTests : Prueba
 	}
 
 	[Fact]
-	public void J39_EscenasYSalir()
+	public void EscenasYSalir()
 	{
 		foreach (var (boton, escena) in new (Action<NuevoNivel>, string)[] { (n => n.NivelGrande(), "Escena"), (n => n.NivelPequeño(), "Escena1"), (n => n.JuegosDelHambre(), "Offline") })
 		{
@@ -50,7 +50,7 @@ public class MenusTests : Prueba
 	}
 
 	[Fact]
-	public void J40_DonacionesNoPagadas()
+	public void DonacionesNoPagadas()
 	{
 		// A fresh launch: the store was never initialised.
 		foreach (string campo in new[] { "m_StoreController", "m_StoreExtensionProvider" })

@@ -38,7 +38,7 @@ public class MundoTests : Prueba
 	static Image Barra(string nombre) => new GameObject(nombre).AddComponent<Image>();
 
 	[Fact]
-	public void J24_BarrasDeSupervivencia()
+	public void BarrasDeSupervivencia()
 	{
 		ControlEstadoSurpevivencia c = new GameObject("Estado").AddComponent<ControlEstadoSurpevivencia>();
 		Image ps = Barra("PS"), se = Barra("SE"), ha = Barra("HA");
@@ -65,7 +65,7 @@ public class MundoTests : Prueba
 	}
 
 	[Fact]
-	public void J25_Radiactividad()
+	public void Radiactividad()
 	{
 		GameObject zona = Caja("Zona", Vector3.zero, 4, trigger: true);
 		Radioactividad r = zona.AddComponent<Radioactividad>();
@@ -87,7 +87,7 @@ public class MundoTests : Prueba
 	}
 
 	[Fact]
-	public void J26_Pistola()
+	public void Pistola()
 	{
 		Principal();
 		GameObject.Find("FPSController").transform.rotation = Quaternion.Euler(0, 180, 0);
@@ -128,7 +128,7 @@ public class MundoTests : Prueba
 	}
 
 	[Fact]
-	public void J27_Arco()
+	public void Arco()
 	{
 		Principal();
 		GameObject cam = GameObject.Find("FPSController/FirstPersonCharacter");
@@ -148,7 +148,7 @@ public class MundoTests : Prueba
 	}
 
 	[Fact]
-	public void J28_HachaPicoYLanza()
+	public void HachaPicoYLanza()
 	{
 		GameObject cam = Camara();
 		Hacha hacha = cam.AddComponent<Hacha>();
@@ -175,7 +175,7 @@ public class MundoTests : Prueba
 	}
 
 	[Fact]
-	public void J29_ArbolesYRocas()
+	public void ArbolesYRocas()
 	{
 		GameObject cam = Camara();
 		Hacha hacha = cam.AddComponent<Hacha>();
@@ -209,7 +209,7 @@ public class MundoTests : Prueba
 		obj.GetType().GetField(campo, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(obj, valor);
 
 	[Fact]
-	public void J30_Animales()
+	public void Animales()
 	{
 		GameObject muerto = Host.Prefab(new GameObject("VacaMuerta"));
 		AnimalEstado vaca = Caja("Vaca", new Vector3(3, 0, 2)).AddComponent<AnimalEstado>();
@@ -270,7 +270,7 @@ public class MundoTests : Prueba
 	}
 
 	[Fact]
-	public void J31_SaludBalasYAgujeros()
+	public void SaludBalasYAgujeros()
 	{
 		GameObject otro = new GameObject("Otro");
 		Salud s = new GameObject("Barril").AddComponent<Salud>();
@@ -299,7 +299,7 @@ public class MundoTests : Prueba
 	}
 
 	[Fact]
-	public void J32_TextoDeLoQueSeMira()
+	public void TextoDeLoQueSeMira()
 	{
 		Principal();
 		Transform jugador = GameObject.Find("FPSController").transform;
@@ -334,7 +334,7 @@ public class MundoTests : Prueba
 	}
 
 	[Fact]
-	public void J33_PuertasVallaYLuz()
+	public void PuertasVallaYLuz()
 	{
 		GameObject jugador = Jugador(Vector3.zero);
 		AbrirCerarPuerta puerta = Caja("Puerta", Vector3.zero, 3, trigger: true).AddComponent<AbrirCerarPuerta>();
@@ -370,7 +370,7 @@ public class MundoTests : Prueba
 	static float Redondo(Transform t) => (float)System.Math.Round(t.rotation.eulerAngles.y, 2) % 360;
 
 	[Fact]
-	public void J34_MenuDeLaTienda()
+	public void MenuDeLaTienda()
 	{
 		GameObject jugador = Jugador(new Vector3(10, 0, 0));
 		ComprarANpc npc = Caja("Tendero", Vector3.zero, 3, trigger: true).AddComponent<ComprarANpc>();
@@ -386,7 +386,7 @@ public class MundoTests : Prueba
 	}
 
 	[Fact]
-	public void J35_CollidersQueSeTraspasan()
+	public void CollidersQueSeTraspasan()
 	{
 		GameObject cristal = Caja("Cristal", new Vector3(0, 0, 3), 2, trigger: true);
 		cristal.AddComponent<TraspasarColliders>().Transforms = new[] { "Jugador" };
@@ -408,7 +408,7 @@ public class MundoTests : Prueba
 	}
 
 	[Fact]
-	public void J37_CifrasDeLaBarra()
+	public void CifrasDeLaBarra()
 	{
 		StatusBarra barra = new GameObject("Barra").AddComponent<StatusBarra>();
 		Assert.Equal((0.25f, 25), (barra.PegarTamanhoBarra(30, 120), barra.PegarPorcentagemBarra(30, 120, 100)));
