@@ -72,10 +72,6 @@ public class InfoItemsRay : MonoBehaviour
 				}
 			}
 		}
-		if (hit.transform == null)
-		{
-			transform.GetChild(0).gameObject.SetActive(false);
-		}
 		
 	}
 }
