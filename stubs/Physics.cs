@@ -29,10 +29,11 @@ namespace UnityEngine
 		/// <summary>One axis at a time, swept: the move stops at the first solid collider of another object in the way.</summary>
 		public void Move(Vector3 motion)
 		{
+			List<Collider> solidos = Physics.Colliders().Where(c => !c.isTrigger && c.gameObject != (object)gameObject).ToList();
 			for (int i = 0; i < 3; i++)
 			{
 				float d = Physics.Eje(motion, i);
-				foreach (Collider c in Physics.Colliders().Where(c => !c.isTrigger && c.gameObject != (object)gameObject && Physics.Cruzan(this, c, i)))
+				foreach (Collider c in solidos.Where(c => Physics.Cruzan(this, c, i)))
 				{
 					float hueco = d > 0 ? Physics.Eje(c.Min, i) - Physics.Eje(Max, i) : Physics.Eje(c.Max, i) - Physics.Eje(Min, i);
 					if (d > 0 && hueco > -1e-4f) d = Math.Min(d, hueco);
